@@ -109,6 +109,7 @@ public class GameManager : MonoBehaviour
 		RateUsPanel.SetActive(false);
 		LevelComplete.SetActive(true);
 		Preferences.Instance.RateUs = 1;
+		Application.OpenURL("market://details?id=" + Application.identifier);
 	}
 
 	public void btnRateLatter()

@@ -126,19 +126,19 @@ public class LevelSelection : MonoBehaviour
 
     public void btnLocked()
     {
-        // This only hides MessagePannel after 2 s of scaled time. Showing it is left to the
-        // caller.
+        // MessagePannel hides after 2 s of scaled time.
+        MessagePannel.SetActive(true);
         StartCoroutine(wait());
     }
 
     public void VideoWatched(int Num)
     {
-        // Num is a level number. BtnLevels uses Num-1 but BtnLocked uses Num, so BtnLocked needs
-        // Num+1 entries.
+        // Num is a level number, so its button is Num-1.
         BtnLevels[Num - 1].SetActive(true);
+        BtnLevels[Num - 1].GetComponent<Button>().interactable = true;
         // LevelUnlock is set to Num outright, not raised by one.
         Preferences.Instance.LevelUnlock = Num;
-        BtnLocked[Num].SetActive(false);
+        BtnLocked[Num - 1].SetActive(false);
         Debug.Log("Watching Video");
     }
 
@@ -152,6 +152,7 @@ public class LevelSelection : MonoBehaviour
         {
 
             BtnLevels[i].SetActive(true);
+            BtnLevels[i].GetComponent<Button>().interactable = true;
             BtnLocked[i].SetActive(false);
         }
     }

@@ -47,8 +47,6 @@ public class MainMenuScript : MonoBehaviour
 
 
     void Start() {
-		// Every main-menu start sets the coin balance to 0.
-		Preferences.Instance.Coins = 0;
 		// A stored 1 means muted. BtnOnOff(false) then shows the sound-off icon.
 		if (PlayerPrefs.GetInt ("Sound", 0) == 1) {
 			print ("off");
@@ -278,8 +276,7 @@ public class MainMenuScript : MonoBehaviour
 
         if (Preferences.Instance.CheckInternetConnectivity())
         {
-
-           
+            Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
         }
         else
         {

@@ -37,8 +37,8 @@ public class levelManager : MonoBehaviour {
 
 	void Start () {
 
-		// This reads the key the other way round: 0 mutes, and 1 or a missing key plays.
-		if (PlayerPrefs.GetInt ("Sound", 1) == 0) {
+		// A stored "Sound" of 1 means muted, as in MainMenuScript and GameManager.
+		if (PlayerPrefs.GetInt ("Sound", 0) == 1) {
 
 			AudioListener.volume = 0f;
 
@@ -89,10 +89,9 @@ public class levelManager : MonoBehaviour {
 		mainCam.gameObject.SetActive (true);
 		mainPanel.SetActive (true);
 		cam[Preferences.Instance.Level-1].gameObject.SetActive(false);
-		// mainParticle is indexed by Level itself, not Level-1, so it needs Level+1 slots.
-		if (mainParticle[Preferences.Instance.Level])
+		if (mainParticle[Preferences.Instance.Level-1])
 		{
-			mainParticle[Preferences.Instance.Level].SetActive(true);
+			mainParticle[Preferences.Instance.Level-1].SetActive(true);
 		}
 
 		// Only these levels show the enemy counter and player health.
