@@ -257,7 +257,10 @@ namespace UnityEngine.UI
 
 	public class Image : Behaviour
 	{
-		public float fillAmount = 1;
+		float fill = 1;
+
+		/// <summary>Kept between 0 and 1, as in Unity.</summary>
+		public float fillAmount { get { return fill; } set { fill = Math.Clamp(value, 0f, 1f); } }
 	}
 
 	public class Button : Behaviour
