@@ -385,14 +385,14 @@ public class Jobs
 	[Fact]
 	public void J32_Story_LastLevelAndCounterLevels()
 	{
-		Level(10);
+		levelManager l10 = Level(10);
 		Wait(2);
-		UnityEngine.Object.FindObjectOfType<levelManager>().Story();
+		l10.Story();
 		Assert.True(!Shown("ObjectivePanel") && !Shown("Story") && Shown("MainCamera") && Shown("MainPanel") && !Shown("Level10Camera"));
 		Assert.True(Shown("Particle10") && Shown("EnemyCounter") && Shown("PlayerHealth") && Find("Level10Marker").GetComponent<MapMarker>().enabled);
-		Level(3);
+		levelManager l3 = Level(3);
 		Wait(2);
-		UnityEngine.Object.FindObjectOfType<levelManager>().Story();
+		l3.Story();
 		Assert.True(Shown("Particle3") && !Shown("Particle4") && !Shown("EnemyCounter") && !Shown("PlayerHealth"));
 	}
 
