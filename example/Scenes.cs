@@ -57,7 +57,7 @@ public static class Scenes
 		m.LevelSelection = levels;
 		m.NoInternetConnect = Obj("NoInternet", false);
 		m.privacyPolicy = Obj("PrivacyPolicy", false);
-		m.BtnRateUs = Obj("RateUsButton", false);
+		m.BtnRateUs = Obj("RateUsButton");
 		m.BtnRemoveAds = Obj("RemoveAdsButton");
 		m.TotalCoins = Add<Text>("MenuCoins");
 		m.language = Obj("LanguageScreen", false);

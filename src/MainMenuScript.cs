@@ -64,7 +64,7 @@ public class MainMenuScript : MonoBehaviour
 
         if (Preferences.Instance.RateUs == 1)
         {
-			BtnRateUs.SetActive (true);
+			BtnRateUs.SetActive (false);
         }
 
         if (Preferences.Instance.AdsRemoved == 1)
@@ -191,7 +191,7 @@ public class MainMenuScript : MonoBehaviour
             // RateUs is set only once the store page was opened online. Offline, a notice shows
             // for 2 s.
             Preferences.Instance.RateUs = 1;
-            BtnRateUs.SetActive(true);
+            BtnRateUs.SetActive(false);
         }
         else
         {

@@ -59,10 +59,10 @@ public class Jobs
 	public void J01_MenuStart()
 	{
 		Open<MainMenuScript>(0, () => { PlayerPrefs.SetInt("Sound", 1); P.RateUs = 1; P.AdsRemoved = 1; P.Coins = 70; Time.timeScale = 0; });
-		Assert.True(Shown("SoundOffIcon") && !Shown("SoundOnIcon") && Shown("RateUsButton") && !Shown("RemoveAdsButton"));
+		Assert.True(Shown("SoundOffIcon") && !Shown("SoundOnIcon") && !Shown("RateUsButton") && !Shown("RemoveAdsButton"));
 		Assert.Equal((0f, 1f, "70"), (AudioListener.volume, Time.timeScale, Find("MenuCoins").GetComponent<Text>().text));
 		Open<MainMenuScript>(0);
-		Assert.True(Shown("SoundOnIcon") && !Shown("SoundOffIcon") && !Shown("RateUsButton") && Shown("RemoveAdsButton"));
+		Assert.True(Shown("SoundOnIcon") && !Shown("SoundOffIcon") && Shown("RateUsButton") && Shown("RemoveAdsButton"));
 		Assert.Equal(1f, AudioListener.volume);
 	}
 
@@ -132,7 +132,7 @@ public class Jobs
 		Assert.False(Shown("NoInternet"));
 		Online();
 		Assert.Contains(StorePage, Printed(m.btn_Rate_Us));
-		Assert.True(P.RateUs == 1 && Shown("RateUsButton"));
+		Assert.True(P.RateUs == 1 && !Shown("RateUsButton"));
 	}
 
 	[Fact]
