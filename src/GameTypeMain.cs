@@ -24,7 +24,7 @@ public class GameTypeMain : MonoBehaviour {
             btnFreeMode.SetActive(true);
             btnFreeModeVideo.SetActive(false);
         }
-        else if (!(Preferences.Instance.FreeModeVideo == 1))
+        else
         {
             btnFreeMode.SetActive(false);
             btnFreeModeVideo.SetActive(true);

@@ -28,7 +28,7 @@ public class levelManager : MonoBehaviour {
 
 	public Image times;
 	public float timer =240;
-	float timeslow;
+	float totalTime;
 	int Minutes;
 	int Seconds;
 	public AccidentScript accident;
@@ -48,7 +48,7 @@ public class levelManager : MonoBehaviour {
 		}
 
 
-		timeslow = timer;
+		totalTime = timer;
 		GameManagers.Instance.enemyDie = 0;
 		// FindGameObjectsWithTag only sees active objects. StoryCreate counts again after the
 		// level object is activated.
@@ -129,7 +129,7 @@ public class levelManager : MonoBehaviour {
 		if (timer > 0) {
 			timer -= Time.deltaTime;
 			// The fill is the remaining share. With 60 of 240 s left it is 0.25.
-			times.fillAmount = timer / timeslow;
+			times.fillAmount = timer / totalTime;
 
 			Minutes = GetLeftMinutes();
 			Seconds = GetLeftSeconds();
