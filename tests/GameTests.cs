@@ -8,8 +8,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of JOBS.md, numbered as there, through the example's scenes.</summary>
-public class Jobs
+/// <summary>The game as a player runs it, through the example's scenes.</summary>
+public class GameTests
 {
 	static Preferences P { get { return Preferences.Instance; } }
 
@@ -56,7 +56,7 @@ public class Jobs
 	static void Online() { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 
 	[Fact]
-	public void J01_MenuStart()
+	public void MenuStart()
 	{
 		Open<MainMenuScript>(0, () => { PlayerPrefs.SetInt("Sound", 1); P.RateUs = 1; P.AdsRemoved = 1; P.Coins = 70; Time.timeScale = 0; });
 		Assert.True(Shown("SoundOffIcon") && !Shown("SoundOnIcon") && !Shown("RateUsButton") && !Shown("RemoveAdsButton"));
@@ -67,7 +67,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J02_BackKey()
+	public void BackKey()
 	{
 		Open<MainMenuScript>(0);
 		Engine.Press(KeyCode.Escape);
@@ -80,14 +80,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J03_Play()
+	public void Play()
 	{
 		Open<MainMenuScript>(0).btn_Play();
 		Assert.True(!Shown("MainMenu") && Shown("LevelSelection"));
 	}
 
 	[Fact]
-	public void J04_Help()
+	public void Help()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.btn_help();
@@ -97,20 +97,20 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J05_Language()
+	public void Language()
 	{
 		Open<MainMenuScript>(0).Language();
 		Assert.True(Shown("LanguageScreen") && !Shown("PlayerPopUp"));
 	}
 
 	[Fact]
-	public void J06_MoreGames()
+	public void MoreGames()
 	{
 		Assert.Contains(DeveloperPage, Printed(Open<MainMenuScript>(0).btn_More_Fun));
 	}
 
 	[Fact]
-	public void J07_RemoveAds_DeclinedUnlessPaid()
+	public void RemoveAds_DeclinedUnlessPaid()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.btn_Remove_Ads();
@@ -123,7 +123,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J08_RateUs_OfflineAndOnline()
+	public void RateUs_OfflineAndOnline()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		Assert.DoesNotContain("OpenURL", Printed(m.btn_Rate_Us));
@@ -136,7 +136,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J09_RatePrompt()
+	public void RatePrompt()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		Find("RateUsPanel").SetActive(true);
@@ -150,7 +150,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J10_Exit()
+	public void Exit()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.btn_Exit();
@@ -162,7 +162,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J11_PrivacyPolicy()
+	public void PrivacyPolicy()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.btn_PrivacyPolicy();
@@ -175,7 +175,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J12_FreeGames_OfflineAndOnline()
+	public void FreeGames_OfflineAndOnline()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.get_Free_Games();
@@ -187,7 +187,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J13_Sound_ObeyedInTheLevel()
+	public void Sound_ObeyedInTheLevel()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.SoundON();
@@ -202,7 +202,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J14_Store()
+	public void Store()
 	{
 		MainMenuScript m = Open<MainMenuScript>(0);
 		m.StoreClick();
@@ -212,7 +212,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J15_Browse_WrapsAndShowsLocks()
+	public void Browse_WrapsAndShowsLocks()
 	{
 		ItemSelectionMain s = Open<ItemSelectionMain>(0);
 		s.btnPrev();
@@ -227,7 +227,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J16_UnlockItem_EnoughAndTooFewCoins()
+	public void UnlockItem_EnoughAndTooFewCoins()
 	{
 		ItemSelectionMain s = Open<ItemSelectionMain>(0, () => P.Coins = 150);
 		s.btnNext();
@@ -244,7 +244,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J17_UnlockAll_OpensEveryLevel()
+	public void UnlockAll_OpensEveryLevel()
 	{
 		ItemSelectionMain s = Open<ItemSelectionMain>(0);
 		s.btnNext();
@@ -255,14 +255,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J18_RewardedVideo()
+	public void RewardedVideo()
 	{
 		Open<ItemSelectionMain>(0, () => P.Coins = 5).BtnRewardedVideo();
 		Assert.Equal(55, P.Coins);
 	}
 
 	[Fact]
-	public void J19_Choose()
+	public void Choose()
 	{
 		ItemSelectionMain s = Open<ItemSelectionMain>(0);
 		s.btnNext();
@@ -271,7 +271,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J20_ItemBack()
+	public void ItemBack()
 	{
 		ItemSelectionMain s = Open<ItemSelectionMain>(0);
 		Find("MainMenu").SetActive(false);
@@ -281,7 +281,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J21_GameTypeStart()
+	public void GameTypeStart()
 	{
 		Open<GameTypeMain>(0);
 		Assert.True(Shown("FreeModeVideoButton") && !Shown("FreeModeButton"));
@@ -290,14 +290,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J22_FreeModeVideo()
+	public void FreeModeVideo()
 	{
 		Open<GameTypeMain>(0).BtnFreeModeVideo();
 		Assert.True(P.FreeModeVideo == 1 && !Shown("FreeModeVideoButton") && Shown("FreeModeButton"));
 	}
 
 	[Fact]
-	public void J23_FreeMode()
+	public void FreeMode()
 	{
 		Open<GameTypeMain>(0).BtnFreeMode();
 		Loads();
@@ -305,21 +305,21 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J24_ChallengeMode()
+	public void ChallengeMode()
 	{
 		Open<GameTypeMain>(0).BtnChallengeMode();
 		Assert.True(Shown("LevelSelection") && !Shown("GameType"));
 	}
 
 	[Fact]
-	public void J25_GameTypeBack()
+	public void GameTypeBack()
 	{
 		Open<GameTypeMain>(0).BtnBack();
 		Assert.True(Shown("ItemSelection") && !Shown("GameType"));
 	}
 
 	[Fact]
-	public void J26_LevelSelectionStart()
+	public void LevelSelectionStart()
 	{
 		Open<LevelSelection>(0);
 		Assert.True(Tappable(1) && Shown("LevelNumber1") && Shown("LevelText1") && !Shown("LevelLock1"));
@@ -329,7 +329,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J27_SelectLevel()
+	public void SelectLevel()
 	{
 		Open<LevelSelection>(0).SelectLevelPress(3);
 		Assert.True(Shown("PleaseWait") && P.Level == 3);
@@ -339,7 +339,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J28_LockedLevel()
+	public void LockedLevel()
 	{
 		Open<LevelSelection>(0).btnLocked();
 		Assert.True(Shown("LockedMessage"));
@@ -348,14 +348,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J29_VideoOnLevel()
+	public void VideoOnLevel()
 	{
 		Open<LevelSelection>(0).VideoWatched(3);
 		Assert.True(Tappable(3) && !Shown("LevelLock3") && Shown("LevelLock4") && P.LevelUnlock == 3);
 	}
 
 	[Fact]
-	public void J30_LevelSelectionBack()
+	public void LevelSelectionBack()
 	{
 		LevelSelection l = Open<LevelSelection>(0);
 		Find("PlayerPopUp").SetActive(false);
@@ -369,7 +369,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J31_LevelStart()
+	public void LevelStart()
 	{
 		Level(3);
 		Assert.True(Shown("MainCamera") && !Shown("Level3"));
@@ -383,7 +383,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J32_Story_LastLevelAndCounterLevels()
+	public void Story_LastLevelAndCounterLevels()
 	{
 		levelManager l10 = Level(10);
 		Wait(2);
@@ -397,7 +397,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J33_Timer_PausedTimeDoesNotCount()
+	public void Timer_PausedTimeDoesNotCount()
 	{
 		Level(1);
 		Image fill = Find("Timer").GetComponent<Image>();
@@ -415,7 +415,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J34_EnemyCounter()
+	public void EnemyCounter()
 	{
 		Level(1);
 		Wait(2);
@@ -425,7 +425,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J35_SkipLevel()
+	public void SkipLevel()
 	{
 		Level(1).OnLevelSkip();
 		Loads();
@@ -434,7 +434,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J36_PauseAndResume()
+	public void PauseAndResume()
 	{
 		GameManager g = Open<GameManager>(2, () => { P.Level = 1; PlayerPrefs.SetInt("Sound", 1); });
 		AudioListener.volume = 1;
@@ -454,7 +454,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J37_LevelComplete()
+	public void LevelComplete()
 	{
 		Complete(2, 2, 0);
 		Assert.True(P.LevelUnlock == 3 && Shown("RateUsPanel") && !Shown("LevelComplete") && !Shown("GamePlayPanel") && Shown("NextButton"));
@@ -473,7 +473,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J38_RatePromptInTheLevel()
+	public void RatePromptInTheLevel()
 	{
 		GameManager g = Complete(2, 2, 0);
 		g.btnRateLatter();
@@ -485,7 +485,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J39_NextReplayMainMenu()
+	public void NextReplayMainMenu()
 	{
 		GameManager g = Complete(2, 2, 1);
 		g.btn_Next();
@@ -501,7 +501,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J40_GameOver()
+	public void GameOver()
 	{
 		Open<GameManager>(2, () => P.Level = 1).GameOverFunc();
 		Wait(0.4);
@@ -511,14 +511,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J41_CoinsInTheLevel()
+	public void CoinsInTheLevel()
 	{
 		Open<GameManager>(2, () => { P.Level = 1; P.Coins = 30; });
 		Assert.Equal("30", Find("Coins").GetComponent<Text>().text);
 	}
 
 	[Fact]
-	public void J42_GameManagers()
+	public void ScoreCoinsAndUnlock()
 	{
 		PlayerPrefs.DeleteAll();
 		GameManagers m = GameManagers.Instance;
